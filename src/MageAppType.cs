@@ -1,0 +1,6 @@
+public enum MageAppType
+{
+	Freemium,
+	Full,
+	Lite
+}

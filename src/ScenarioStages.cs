@@ -1,0 +1,7 @@
+public static class ScenarioStages
+{
+	public static class Stage_End
+	{
+		public const string EventName = "ScenarioStages.Stage_End";
+	}
+}
