@@ -30,14 +30,10 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 	public void
 	RefreshAppLinks()
 	{
-		string key;
-
 		// Iterates over a copy of the keys because CheckAppLink writes to the dictionary during
 		// the loop.
-		foreach(var keyitem in new List<string>(_appLinkLocal.Keys))
+		foreach(var key in new List<string>(_appLinkLocal.Keys))
 		{
-			key = keyitem;
-
 			var oldStatus = _appLinkLocal[key];
 			CheckAppLink(key);
 
@@ -218,11 +214,8 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 
 		_refreshStatus = AppSettings.instance.refreshAppLinksInResume;
 
-		string key;
-
-		foreach(var keyitem in _appDomains.Keys)
+		foreach(var key in _appDomains.Keys)
 		{
-			key = keyitem;
 			// Seeds every known key with false so RefreshAppLinks and AppIsInstalled can index it
 			// directly.
 			_appLinkLocal.Add(key, false);
