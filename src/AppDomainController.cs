@@ -8,7 +8,7 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 {
 	private Dictionary<string, AppSettings.AppDomainSettings> 	_appDomains;
 	private Dictionary<string, bool> 	_appLinkLocal;
-	private bool _refreshStatus; 
+	private bool _refreshAppLinksInResume; 
 	
 	public bool
 	AppIsInstalled( string appKey, bool forceCheck = false )
@@ -212,7 +212,7 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 		_appDomains = AppSettings.instance.appDomain;
 		_appLinkLocal = new Dictionary<string, bool>();
 
-		_refreshStatus = AppSettings.instance.refreshAppLinksInResume;
+		_refreshAppLinksInResume = AppSettings.instance.refreshAppLinksInResume;
 
 		foreach(var key in _appDomains.Keys)
 		{
@@ -238,7 +238,7 @@ public class AppDomainController : GlobalSingletonBehaviour<AppDomainController>
 	{
 		// Rechecks only on resume and only when enabled, since the user may have installed or
 		// removed apps while away.
-		if(pauseStatus || !_refreshStatus)
+		if(pauseStatus || !_refreshAppLinksInResume)
 		{
 			return;
 		}
