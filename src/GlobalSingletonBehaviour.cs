@@ -28,7 +28,7 @@ public class GlobalSingletonBehaviour<T> : MonoBehaviour where T : GlobalSinglet
 	Release( bool destroyGo )
 	{
 		_instance = null;
-		Destroy(destroyGo ? (Object)gameObject : this);
+		Destroy(destroyGo ? gameObject : this);
 	}
 
 	protected virtual void
