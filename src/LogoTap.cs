@@ -23,9 +23,8 @@ public class LogoTap: MonoBehaviour
         // Set before loading so a tap and the end-of-scenario event together start only one scene
         // load.
         __lockProcess = true;
-        // Both arguments are passed as true; their meaning is defined by
-        // SceneObjects.FirstComponent, not here. A missing fader still leaves the lock set, so
-        // later taps do nothing.
+        // Inactive objects are searched too, and a missing fader is logged. A missing fader still
+        // leaves the lock set, so later taps do nothing.
         var component = Beldero.Utils.SceneObjects.FirstComponent<SceneFader>(true, true);
         if (component != null)
         {
